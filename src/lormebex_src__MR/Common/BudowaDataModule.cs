@@ -58,7 +58,9 @@ namespace Lormebex.Piersi
 			}
 			else if (control is Page6)
 			{
-				foreach (DataGridViewRow row in Grid((Page6) control).Rows)
+				DataGridView grid = Grid((Page6) control);
+				grid.EndEdit();
+				foreach (DataGridViewRow row in grid.Rows)
 					for (int i = 0; i < FLAGI.Length; i++)
 						((AbstractDataModule) row.Tag)[FLAGI[i]] = true.Equals(row.Cells[i + 1].Value);
 			}
