@@ -116,13 +116,11 @@ namespace Lormebex.Piersi
 	        }
 	        if (control is Page7)
 	        {
-		        Page7 page = control as Page7;
-		        map.Register(BUDOWA_LEWY_KEY, page as Control, typeof (BudowaDataModule));
+		        map.Register(BUDOWA_LEWY_KEY, control, typeof (BudowaDataModule));
 	        }
 	        if (control is Page8)
 	        {
-		        Page8 page = control as Page8;
-		        map.Register(BUDOWA_PRAWY_KEY, page as Control, typeof (BudowaDataModule));
+		        map.Register(BUDOWA_PRAWY_KEY, control, typeof (BudowaDataModule));
 	        }
 	        return map;
 		}

@@ -47,10 +47,9 @@ namespace Lormebex.Piersi
 		{
 			try
 			{
-				System.Windows.Forms.Control mainControl = (System.Windows.Forms.Control) (object) this.control;
-				if(mainControl.Controls != null && mainControl.Controls.Count > 0)
+				if(this.control.Controls != null && this.control.Controls.Count > 0)
 				{
-					mainControl.Controls[0].Dispose();
+					this.control.Controls[0].Dispose();
 				}
 				this.data = null;
 			}
