@@ -431,7 +431,7 @@ namespace Lormebex.Piersi
 
 			int opr = 0x40;
 			string oprStr = "";
-			if ((wskazania & 0x40) == 0x40)
+			if ((wskazania & opr) == opr)
 			{
 				wskazania &= ~opr; // zdjecie oproznienie
                 oprStr = Strings.GetCombination(opr, Strings.Piersi.WSKAZANIA_2) + " ";
